@@ -24,7 +24,6 @@ namespace UnityEngine {
 			scene.Add(this);
 		}
 
-		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		public T GetComponent<T> () => components.OfType<T>().FirstOrDefault();
 

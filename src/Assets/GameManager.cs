@@ -29,12 +29,12 @@ public class GameManager : MonoBehaviour {
 		}
 		gameOver = false;
 		levelCompleted = false;
-		GameObject.Find ("Missions").gameObject.transform.GetChild (MenuManager.missionLoaded - 1).gameObject.SetActive (true);
+		GameObject.Find ("Missions").transform.GetChild (MenuManager.missionLoaded - 1).gameObject.SetActive (true);
 		myPlayer = GameObject.FindGameObjectWithTag("Player");
-		myPlayer.transform.position = GameObject.Find ("Missions").gameObject.transform.GetChild (MenuManager.missionLoaded - 1).transform.GetChild(0).position;
+		myPlayer.transform.position = GameObject.Find ("Missions").transform.GetChild (MenuManager.missionLoaded - 1).GetChild(0).position;
 
 		if (MenuManager.missionLoaded > 2) {
-			myPlayer.transform.rotation = GameObject.Find ("Missions").gameObject.transform.GetChild (MenuManager.missionLoaded - 1).transform.GetChild (0).rotation;
+			myPlayer.transform.rotation = GameObject.Find ("Missions").transform.GetChild (MenuManager.missionLoaded - 1).GetChild (0).rotation;
 		}
 	}
 	

@@ -5,6 +5,6 @@ public class camFollow : MonoBehaviour {
 	 
 	// Update is called once per frame
 	void Update () {
-		transform.gameObject.transform.position = new Vector3 (player.transform.position.x, 1f, -10f);
+		transform.position = new Vector3 (player.transform.position.x, 1f, -10f);
 	}
 }
