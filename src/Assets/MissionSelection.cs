@@ -18,7 +18,7 @@ public class MissionSelection : MonoBehaviour {
 			if(i<mission){
 				cont.transform.GetChild(i).gameObject.GetComponent<UnityEngine.UI.Button>().interactable = true;
 				cont.transform.GetChild(i).gameObject.GetComponent<UnityEngine.UI.Image>().sprite=unlockedImg;
-				cont.transform.GetChild(i).GetChild(0).GetComponent<UnityEngine.UI.Text>().text=string.Empty+(i+1);
+				cont.transform.GetChild(i).GetChild(0).GetComponent<UnityEngine.UI.Text>().text=(i+1).ToString();
 			}
 			else{
 				cont.transform.GetChild(i).gameObject.GetComponent<UnityEngine.UI.Button>().interactable = false;

@@ -4,7 +4,7 @@ public class PlayerScript : MonoBehaviour {
 	Rigidbody2D rb;
 	// Use this for initialization
 	void Start () {
-		rb = transform.gameObject.GetComponent<Rigidbody2D> ();
+		rb = GetComponent<Rigidbody2D> ();
 	}
 	
 	// Update is called once per frame
@@ -13,7 +13,7 @@ public class PlayerScript : MonoBehaviour {
 
 		//Gravity Change
 		if (Input.GetMouseButtonDown(0)) {
-			transform.gameObject.GetComponent<Rigidbody2D> ().gravityScale=-transform.gameObject.GetComponent<Rigidbody2D>().gravityScale;
+			rb.gravityScale=-rb.gravityScale;
 		}
 	}
 }
